@@ -129,6 +129,7 @@ public class Level : MonoBehaviour {
 	IEnumerator NextLevel()
 	{
 		nextlevel=true;
+		LoadLevelText.loadlevel=true;
 		// Slow motion for one real second before the next scene loads.
 		Time.timeScale = 0.1f;
 		var pauseEndTime = Time.realtimeSinceStartup + 1f;
