@@ -207,8 +207,8 @@ public static class Scenes
 
         var portal = Obj("Portal", -14, 7);
         var wander = portal.AddComponent<SpawnerMotion>();
-        wander.minXAndY = new Vector2(-19, 5);
-        wander.maxXAndY = new Vector2(-6, 9);
+        wander.minXAndY = new Vector2(-18, 5);
+        wander.maxXAndY = new Vector2(-10, 9);
         wander.moveSpeed = 2;
         var doll = Obj("Doll", -13, 7, portal.transform);
         doll.AddComponent<Animator>();

@@ -23,6 +23,18 @@ public class GameTests
     static string WalkRight(int frames) => Do("touch 1 200 300", "move 1 500 300", "wait " + frames);
 
     [Fact]
+    public void TheLitOrbGivesBigPointsAndLightsTheNext()
+    {
+        Do("ui Yes");
+        var first = WalkRight(20);
+        Assert.Contains("Score: 100 |", first);
+        Assert.Contains("sound pickup", first);
+        Assert.Contains("Light=True", Do("look Dream2"));
+        Assert.Contains("Score: 200 |", Do("wait 30"));
+        Assert.Contains("Light=True", Do("look Dream3"));
+    }
+
+    [Fact]
     public void MenuStartAsksNoRestoresSettingsOpenAndCloseCreditsOpenEscapeQuits()
     {
         Do("ui StartGame");
@@ -83,7 +95,7 @@ public class GameTests
     {
         Assert.Contains("sound jump", Do("ui Yes", "key Space"));
         Do("key Escape", "toggle on", "ui Yes");
-        Assert.DoesNotContain("sound", Do("key Space", "wait 10"));
+        Assert.DoesNotContain("sound", Do("key Space") + Do("wait 10"));
     }
 
     [Fact]
@@ -126,7 +138,7 @@ public class GameTests
         Do("key Space", "wait 2");
         Assert.True(body.velocity.y > falling);
         Assert.Contains("image Jump", Do("wait 120", "touch 2 1700 100"));
-        Assert.True(Do("wait 3", "look Player").Contains("Jump=True"));
+        Assert.Contains("Jump=True", Do("wait 3", "look Player"));
     }
 
     [Fact]
@@ -141,18 +153,6 @@ public class GameTests
         Do("key P", "wait 10");
         Assert.True(X("Player") > x);
         Assert.StartsWith("[Menu]", Do("key Escape"));
-    }
-
-    [Fact]
-    public void TheLitOrbGivesBigPointsAndLightsTheNext()
-    {
-        Do("ui Yes");
-        var first = WalkRight(20);
-        Assert.Contains("Score: 100 |", first);
-        Assert.Contains("sound pickup", first);
-        Assert.Contains("Light=True", Do("look Dream2"));
-        Assert.Contains("Score: 200 |", Do("wait 30"));
-        Assert.Contains("Light=True", Do("look Dream3"));
     }
 
     [Fact]
@@ -326,17 +326,17 @@ public class GameTests
     [Fact]
     public void ThePortalStaysInItsBoundsAndAFarDollIsDestroyed()
     {
-        Do("ui Yes", "load Level2", "wait 330");
+        Do("ui Yes", "load Level2");
+        var portal = At("Portal");
+        for (int i = 0; i < 42; i++)
+        {
+            Do("wait 10");
+            Assert.InRange(portal.position.x, -17.5f, -10.5f);
+            Assert.InRange(portal.position.y, 5.5f, 8.5f);
+        }
         var doll = At("SmallMatriuska(Clone)").gameObject;
         doll.transform.position = new Vector3(40, 0);
         Do("wait 1");
         Assert.False(doll);
-        var portal = At("Portal");
-        for (int i = 0; i < 60; i++)
-        {
-            Do("wait 10");
-            Assert.InRange(portal.position.x, -19f, -6f);
-            Assert.InRange(portal.position.y, 5f, 9f);
-        }
     }
 }
