@@ -100,7 +100,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Live() => objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
 
-        static void Send(string method) { foreach (var b in Live()) if (b.enabled) Call(b, method); }
+        static void Send(string method) { foreach (var b in Live()) if (b.enabled && b.started) Call(b, method); }
 
         static void Send(GameObject g, string method, object arg) { foreach (var b in g.components.OfType<MonoBehaviour>().ToList()) Call(b, method, arg); }
 
