@@ -78,7 +78,7 @@ public class Level : MonoBehaviour {
 		  }
 		}  
 		
-		if (actual==touched && cont>1)
+		if (actual==touched)
 		{
 			Score.score+=BigPoint;
 			totaldreams++;

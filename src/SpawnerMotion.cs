@@ -41,11 +41,11 @@ public class SpawnerMotion : MonoBehaviour {
 		float posy = transform.position.y;
 
 		// Turns back one unit inside the bounds; Flip mirrors the sprite only on horizontal turns.
-		if (posX < minXAndY.x + 1) {
+		if (posX < minXAndY.x + 1 && MoveX != 1) {
 				MoveX = 1;
 				Flip ();
 		}
-		if (posX > maxXAndY.x - 1) {
+		if (posX > maxXAndY.x - 1 && MoveX != -1) {
 				MoveX = -1;
 				Flip ();
 		}

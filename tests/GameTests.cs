@@ -259,7 +259,9 @@ public class GameTests
         Do("ui Yes", "touch 1 200 300", "move 1 100 300");
         Assert.Contains("Score: 10 |", Do("wait 25"));
         Assert.Contains("Score: 110 |", Do("move 1 300 300", "wait 60"));
-        Assert.Contains("LOADING", Do("wait 40"));
+        var end = Do("wait 40");
+        Assert.Contains("LOADING", end);
+        Assert.Contains("Score: 210 |", end);
         Assert.StartsWith("[Level2]", Do("wait 70"));
     }
 
@@ -328,6 +330,16 @@ public class GameTests
     {
         Do("ui Yes", "load Level2");
         var portal = At("Portal");
+        portal.position = new Vector3(-17.4f, 7);
+        float facing = portal.localScale.x;
+        int flips = 0;
+        for (int i = 0; i < 30; i++)
+        {
+            Do("wait 1");
+            if (portal.localScale.x != facing) flips++;
+            facing = portal.localScale.x;
+        }
+        Assert.Equal(1, flips);
         for (int i = 0; i < 42; i++)
         {
             Do("wait 10");
