@@ -26,7 +26,7 @@ public class CameraFollow : MonoBehaviour
 		// Aspect ratio: 1920x1080 gives 1.78, which falls in the 1.75 to 1.9 band. Only the x
 		// bounds depend on the ratio. The bands don't overlap, so the order of the checks doesn't
 		// matter. Below 1 or above 1.9, the inspector values are kept.
-		float currentRatio = (float) Screen.width / (float) Screen.height;
+		float currentRatio = (float) Screen.width / Screen.height;
 
 
 		if (currentRatio >= 1f && currentRatio < 1.55f) {

@@ -47,10 +47,10 @@ public class CircularMotion : MonoBehaviour
         {
 
             TimeCounter += Time.deltaTime;
-            PosX = (Mathf.Cos(TimeCounter * speed));
-            PosY = (Mathf.Sin(TimeCounter * speed));
+            PosX = Mathf.Cos(TimeCounter * speed);
+            PosY = Mathf.Sin(TimeCounter * speed);
             // Radius is 1 because cos and sin are unscaled, and speed is in radians per second.
-            transform.position = new Vector3(PosX + transform.parent.GetComponent<Transform>().position.x, PosY + transform.parent.GetComponent<Transform>().position.y);
+            transform.position = new Vector3(PosX + transform.parent.position.x, PosY + transform.parent.position.y);
         }
 
 

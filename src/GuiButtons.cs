@@ -34,11 +34,8 @@ public class GuiButtons : MonoBehaviour {
     {
 		if (Input.touches.Length > 0)
 		{
-			Touch t;
-			foreach (Touch curTouch  in Input.touches)
+			foreach (Touch t in Input.touches)
 			{
-				t = curTouch; //Save to variable that doesn't get replaced while we use it (iteration variable)
-
 				// Only a touch that begins inside the rect triggers. Any touch that ends, even
 				// another finger, hides the button.
 				if (jrect.Contains(t.position) && PlayerControl.grounded && t.phase == TouchPhase.Began)

@@ -52,7 +52,7 @@ public class Monster1Motion :MonoBehaviour {
 			{
 				// Wall contacts push vertically and floor or ceiling contacts push horizontally,
 				// sliding the monster along the surface instead of straight back.
-				BoundVector=new Vector3(0,1f,0)*8;;
+				BoundVector=new Vector3(0,1f,0)*8;
 			}
 			if (col.contacts[0].normal.x==-1f)
 			{
@@ -85,7 +85,7 @@ public class Monster1Motion :MonoBehaviour {
 			//Arriba-Abajo 
 			if (col.contacts[0].normal.x==1f)
 			{
-				BoundVector=new Vector3(0,1f,0)*8;;
+				BoundVector=new Vector3(0,1f,0)*8;
 			}
 			if (col.contacts[0].normal.x==-1f)
 			{

@@ -18,7 +18,7 @@ public class Timer : MonoBehaviour {
 		TimerText.text = "Time: "+ (int)timer;
 		// Runs every frame after a won game; whole seconds are added to the total read in Awake.
 		if (Level.EndOfGame && Lives.KidLives > 0) {
-						PlayerPrefs.SetInt ("TotalTime", ((int)timer) + TotalTime);
+						PlayerPrefs.SetInt ("TotalTime", (int)timer + TotalTime);
 				}
 	}
 }

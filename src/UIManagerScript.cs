@@ -96,8 +96,8 @@ public class UIManagerScript : MonoBehaviour{
 	void OnGUI(){
 
 		// Scales a 1200x800 layout to the screen, e.g. x 375 becomes 500 at 1600 pixels wide.
-		float wScale = (float)((Screen.width/1200.0)) ;
-		float hScale = (float)((Screen.height/800.0)) ;
+		float wScale = (float)(Screen.width/1200.0);
+		float hScale = (float)(Screen.height/800.0);
 		Texture Loading = (Texture)Resources.Load("Loading");
 		// The loading image is drawn only after Resume or Yes has requested a scene load.
 		if(nextlevel){
