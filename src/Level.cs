@@ -33,7 +33,7 @@ public class Level : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		dreamsobjects[actual].transform.localScale = new Vector3(1,1,1);
+		dreamsobjects[actual].transform.localScale = Vector3.one;
 		dreamsobjects[actual].transform.GetComponent<Light>().enabled=true;
 		anim.SetBool("Light",true);
 	}
@@ -84,7 +84,7 @@ public class Level : MonoBehaviour {
 			totaldreams++;
 			anim=dreamsobjects[next].GetComponent<Animator>();
 			dreamsobjects[next].transform.GetComponent<Light>().enabled=true;
-			dreamsobjects[next].transform.localScale = new Vector3(1,1,1);
+			dreamsobjects[next].transform.localScale = Vector3.one;
 			anim.SetBool("Light",true); 
 			actual=next;
 

@@ -37,7 +37,7 @@ public class Monster1Motion :MonoBehaviour {
 	/// </summary>
 	void OnCollisionExit2D(Collision2D col)
 	{
-		GetComponent<Rigidbody2D>().velocity = new Vector2(0,0);
+		GetComponent<Rigidbody2D>().velocity = Vector2.zero;
 	}
 
 

@@ -34,7 +34,7 @@ public class Spawner : MonoBehaviour {
 		yield return new WaitForSeconds(0.8f);
 		// The integer Random.Range excludes its upper bound, so any enemy can be picked.
 		int enemyIndex = Random.Range(0, enemies.Length);
-		Instantiate (enemies[enemyIndex], new Vector2(transform.position.x-0.8f, transform.position.y), Quaternion.Euler(new Vector3(0f, 0f, 0f)));
+		Instantiate (enemies[enemyIndex], new Vector2(transform.position.x-0.8f, transform.position.y), Quaternion.identity);
 		yield return new WaitForSeconds(0.3f);
 		anim.SetBool ("Open", false);
 	}
