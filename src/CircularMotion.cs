@@ -60,7 +60,7 @@ public class CircularMotion : MonoBehaviour
     {
         MatriuskaYesNo = true;
         anim.SetBool("Attack", true);
-        StartCoroutine(Pause1seconds());
+        StartCoroutine(AttackAndSpawn());
     }
 
     public bool GetMatriuskaYesNo()
@@ -73,7 +73,7 @@ public class CircularMotion : MonoBehaviour
         MatriuskaYesNo = value;
     }
 
-    IEnumerator Pause1seconds()
+    IEnumerator AttackAndSpawn()
     {
         // Spawns 0.7 s into the attack animation, then clears Attack 0.5 s later.
         yield return new WaitForSeconds(0.7f);

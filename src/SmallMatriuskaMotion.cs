@@ -46,9 +46,9 @@ public class SmallMatriuskaMotion : MonoBehaviour {
 		}
 
 					// Runs even when the player is dead, so dolls still leave and get destroyed.
-					ifDead ();		
+					DestroyIfOutOfBounds ();		
 	}
-	void ifDead(){
+	void DestroyIfOutOfBounds(){
 
 		if (transform.position.x > 33 || transform.position.x < -33 || transform.position.y > 95 || transform.position.y < -20) {
 			

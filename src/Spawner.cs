@@ -25,10 +25,10 @@ public class Spawner : MonoBehaviour {
 	void Spawn(){
 
 		anim.SetBool ("Open", true);
-		StartCoroutine( Pause06seconds() );
+		StartCoroutine( OpenAndSpawn() );
 	}
 
-	IEnumerator Pause06seconds()
+	IEnumerator OpenAndSpawn()
 	{
 		// Waits 0.8 s for the open animation before spawning, then closes 0.3 s later.
 		yield return new WaitForSeconds(0.8f);

@@ -38,7 +38,7 @@ public class SpawnerMotion : MonoBehaviour {
 	void FixedUpdate () 
 	{
 		float posX = transform.position.x;
-		float posy = transform.position.y;
+		float posY = transform.position.y;
 
 		// Turns back one unit inside the bounds; Flip mirrors the sprite only on horizontal turns.
 		if (posX < minXAndY.x + 1 && MoveX != 1) {
@@ -49,11 +49,11 @@ public class SpawnerMotion : MonoBehaviour {
 				MoveX = -1;
 				Flip ();
 		}
-		if (posy > maxXAndY.y - 1) {
+		if (posY > maxXAndY.y - 1) {
 			MoveY = -1;
 
 		}
-		if (posy < minXAndY.y + 1) {
+		if (posY < minXAndY.y + 1) {
 			MoveY = 1;
 				
 		}
@@ -65,7 +65,7 @@ public class SpawnerMotion : MonoBehaviour {
 			StartCoroutine( Pause1seconds() );
 		}
 		
-		TrackPlayer ();
+		KeepInBounds ();
 	}
 	
 	void UpdateMovement()
@@ -81,7 +81,7 @@ public class SpawnerMotion : MonoBehaviour {
 		theScale.x *= -1;
 		transform.localScale = theScale;
 	}
-	void TrackPlayer()
+	void KeepInBounds()
 	{
 		float posX = transform.position.x;
 		float posY = transform.position.y;
