@@ -27,7 +27,7 @@ public class Level : MonoBehaviour {
 		// cont counts orbs still to be touched; it reaches 0 exactly when every array slot has
 		// been touched once.
 		cont=dreamsobjects.Length;
-		SoundMusic.OnnOff = true;
+		SoundMusic.OnOff = true;
 	}
 
 	// Use this for initialization
@@ -110,7 +110,7 @@ public class Level : MonoBehaviour {
 		if (cont==0)
 		{
 			EndOfGame = true;
-			SoundMusic.OnnOff = false;
+			SoundMusic.OnOff = false;
 		}
 	}
 
@@ -305,11 +305,11 @@ public class Level : MonoBehaviour {
 	
 	void OnGUI()
 	{
-		float SctrScale1=(float)Screen.width/1200;
-		float SctrScale2=(float)Screen.height/800;
+		float wScale=(float)Screen.width/1200;
+		float hScale=(float)Screen.height/800;
 		Texture Loading=(Texture)Resources.Load("Loading"); 
 
 		if (nextlevel)
-		GUI.Label (new Rect(500*SctrScale1,300*SctrScale2,300*SctrScale1,300*SctrScale2),Loading);
+		GUI.Label (new Rect(500*wScale,300*hScale,300*wScale,300*hScale),Loading);
 	}
 }

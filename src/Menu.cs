@@ -26,26 +26,26 @@ public class Menu : MonoBehaviour {
 	void OnGUI()
 	{
 
-		float SctrScale1=(float)Screen.width/1200;
-		float SctrScale2=(float)Screen.height/800;
+		float wScale=(float)Screen.width/1200;
+		float hScale=(float)Screen.height/800;
 	
 		Texture MenuImage=(Texture)Resources.Load("Menu");
 		Texture Loading=(Texture)Resources.Load("Loading"); 
 		
 		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), MenuImage);
 		
-		if (GUI.Button (new Rect(650*SctrScale1,350*SctrScale2,300*SctrScale1,200*SctrScale2), "", PlayButton))
+		if (GUI.Button (new Rect(650*wScale,350*hScale,300*wScale,200*hScale), "", PlayButton))
 		{
 			// The loading image appears on the next GUI pass, only if the scene load has not
 			// already replaced this one.
 			pressbutton=true;
 			Application.LoadLevel("Level1");
 		}
-		if (GUI.Button (new Rect(650*SctrScale1,570*SctrScale2,300*SctrScale1,200*SctrScale2), "", Credits))
+		if (GUI.Button (new Rect(650*wScale,570*hScale,300*wScale,200*hScale), "", Credits))
 		Application.LoadLevel("Credits");
 
  		if (pressbutton)
-		GUI.Label (new Rect(400*SctrScale1,350*SctrScale2,400*SctrScale1,300*SctrScale2),Loading);
+		GUI.Label (new Rect(400*wScale,350*hScale,400*wScale,300*hScale),Loading);
 
  		if (Input.GetKeyDown(KeyCode.Escape))
 		Application.Quit();

@@ -10,7 +10,7 @@ public class PlatformRightLeftMotion : MonoBehaviour {
 	public float MarginXLeft;
 	private Vector3 movement;
 	
-	private float TargetX;
+	private float CurrentX;
 	
 	private float MoveX;
 	
@@ -21,7 +21,7 @@ public class PlatformRightLeftMotion : MonoBehaviour {
 		// every step.
 		MaxX=transform.position.x+MarginXRight;
 		MinX=transform.position.x-MarginXLeft;
-		TargetX=transform.position.x;
+		CurrentX=transform.position.x;
 		
 		// The platform starts moving left.
 		MoveX=-1;
@@ -36,14 +36,14 @@ public class PlatformRightLeftMotion : MonoBehaviour {
 	void FixedUpdate()
 	{
 		//posicion actual de la plataforma
-		TargetX=transform.position.x;
+		CurrentX=transform.position.x;
 		
 		//si esta cerca del limite izquierdo ir a la derecha
-		if (TargetX<=MinX+1)
+		if (CurrentX<=MinX+1)
 		MoveX=1;
 		
 		//si esta cerca del limite derecho ir a la izquierda
-		if (TargetX>=MaxX-1)
+		if (CurrentX>=MaxX-1)
 		MoveX=-1;
 		
 		//mueve la plataforma en la dirección asignada

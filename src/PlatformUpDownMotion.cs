@@ -10,7 +10,7 @@ public class PlatformUpDownMotion : MonoBehaviour {
 	public float MarginYDown;
 	private Vector3 movement;
 	
-	private float TargetY;
+	private float CurrentY;
 	
 	private float MoveY;
 
@@ -21,7 +21,7 @@ public class PlatformUpDownMotion : MonoBehaviour {
 		// every step.
 		MaxY=transform.position.y+MarginYUp;
 		MinY=transform.position.y-MarginYDown;
-		TargetY=transform.position.y;
+		CurrentY=transform.position.y;
 
 		// The platform starts moving down.
 		MoveY=-1;
@@ -36,14 +36,14 @@ public class PlatformUpDownMotion : MonoBehaviour {
 	void FixedUpdate()
 	{
 		//posicion actual de la plataforma
-		TargetY=transform.position.y;
+		CurrentY=transform.position.y;
 
 		//si esta cerca del limite inferior ir arriba
-		if (TargetY<=MinY+1)
+		if (CurrentY<=MinY+1)
 		MoveY=1;
 
 		//si esta cerca del limite superior ir abajo
-		if (TargetY>=MaxY-1)
+		if (CurrentY>=MaxY-1)
 		MoveY=-1;
 
 		//mueve la plataforma en la dirección asignada

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class SoundMusic : MonoBehaviour {
 
-	public static bool OnnOff;
+	public static bool OnOff;
 	public  static bool boolpickup;
 	public static bool booljump;
 	public static bool boolmatriuska;
@@ -17,7 +17,7 @@ public class SoundMusic : MonoBehaviour {
 	
 	void Awake () 
 	{
-		OnnOff = true;
+		OnOff = true;
 		boolpickup = false;
 		booljump = false;
 		boolmatriuska = false;
@@ -38,17 +38,17 @@ public class SoundMusic : MonoBehaviour {
 		if(PlayerPrefs.GetInt("Mute")==1)
 		{
 			Music.mute = true;
-			OnnOff = false;
+			OnOff = false;
 		}
 		else
 		{
 			Music.mute = false;
-			OnnOff = true;
+			OnOff = true;
 		}
 		
 		
 		// While muted, the flags are left set, so queued sounds play once mute is cleared.
-		if(OnnOff)
+		if(OnOff)
 		{
 			if(boolpickup)
 			{
